@@ -17,7 +17,7 @@ namespace UpdateCodeVersion
             Parse p = new Parse();
             // Order matters: the file is read completely before it is overwritten at the same
             // path.
-            p.parseFile(args[0]);
+            if (!p.parseFile(args[0])) return;
             p.updateFile();
             p.saveFile(args[0]);
         }
@@ -34,11 +34,9 @@ namespace UpdateCodeVersion
         private List<string> outFile = new List<string>();
         private DateTime curDate = DateTime.Now;
 
-        public void parseFile(string fName)
+        public bool parseFile(string fName)
         {
-            // Only a message is printed here; reading still proceeds and throws for a missing
-            // file.
-            if (!File.Exists(fName)) { Console.WriteLine("Source file doesn't exist: " + fName); }
+            if (!File.Exists(fName)) { Console.WriteLine("Source file doesn't exist: " + fName); return false; }
 
             StreamReader file = new StreamReader(fName);
             string line;
@@ -47,6 +45,7 @@ namespace UpdateCodeVersion
                 outFile.Add(line);
             }
             file.Close();
+            return true;
         }
 
         public void updateFile()

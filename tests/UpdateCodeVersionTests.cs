@@ -20,5 +20,26 @@ namespace UpdateCodeVersion.Tests
             run(path);
             Assert.Equal(new[] { "var app = {};", "app.minorVersion = 8;", "app.date = '" + DateTime.Now.Date.ToShortDateString() + "';" }, File.ReadAllLines(path));
         }
+
+        [Fact]
+        public void wrongInvocationsPrintMessageOnly()
+        {
+            string path = Path.Combine(Directory.CreateTempSubdirectory().FullName, "nope.js");
+            StringWriter output = new StringWriter();
+            TextWriter console = Console.Out;
+            Console.SetOut(output);
+            try
+            {
+                run();
+                run(path);
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            Assert.Contains("UpdateCodeVersion jsFile", output.ToString());
+            Assert.Contains("Source file doesn't exist: " + path, output.ToString());
+            Assert.False(File.Exists(path));
+        }
     }
 }
