@@ -60,10 +60,10 @@ namespace UpdateCodeVersion
                 if (ind != -1)
                 {
                     int paramStart = ind + find.Length;
-                    int paramEnd = curLine.IndexOf(';');
+                    int paramEnd = curLine.IndexOf(';', paramStart);
                     // The number is read from after the key up to the first ';' on the line; a
-                    // semicolon earlier on the line makes the length negative and the substring
-                    // call throws. Example: "app.minorVersion = 7;" becomes "app.minorVersion =
+                    // semicolon before the key is passed over, as the search starts after it.
+                    // Example: "app.minorVersion = 7;" becomes "app.minorVersion =
                     // 8;".
                     int val = Convert.ToInt16(curLine.Substring(paramStart, paramEnd - paramStart));
                     // The rewritten line holds only the key and the new number, so any indentation

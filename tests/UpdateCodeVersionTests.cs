@@ -16,7 +16,7 @@ namespace UpdateCodeVersion.Tests
         public void bumpsMinorVersionAndSetsDate()
         {
             string path = Path.Combine(Directory.CreateTempSubdirectory().FullName, "app.js");
-            File.WriteAllLines(path, new[] { "var app = {};", "app.minorVersion = 7;", "app.date = '1/1/2000';" });
+            File.WriteAllLines(path, new[] { "var app = {};", ";app.minorVersion = 7;", "app.date = '1/1/2000';" });
             run(path);
             Assert.Equal(new[] { "var app = {};", "app.minorVersion = 8;", "app.date = '" + DateTime.Now.Date.ToShortDateString() + "';" }, File.ReadAllLines(path));
         }
