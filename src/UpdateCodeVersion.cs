@@ -61,6 +61,7 @@ namespace UpdateCodeVersion
                 {
                     int paramStart = ind + find.Length;
                     int paramEnd = curLine.IndexOf(';', paramStart);
+                    if (paramEnd == -1) { paramEnd = curLine.Length; }
                     // The number is read from after the key up to the first ';' on the line; a
                     // semicolon before the key is passed over, as the search starts after it.
                     // Example: "app.minorVersion = 7;" becomes "app.minorVersion =
